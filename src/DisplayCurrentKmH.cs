@@ -10,8 +10,8 @@ public class DisplayCurrentKmH : MonoBehaviour {
 	void Start () {
 		drivetrain = CarObject.GetComponent<Drivetrain>();
 		
-		// Multiplies drivetrain.velo into the displayed speed unit.
-		factor = MphOrKmh == Unit.Kmh ? 4.6f : 2.237f;
+		// Multiplies drivetrain.velo (m/s) into the displayed speed unit.
+		factor = MphOrKmh == Unit.Kmh ? 3.6f : 2.237f;
 
 	}
 	

@@ -15,7 +15,11 @@ public abstract class SceneTest {
 		Screen.SetResolution(800, 480, false);
 	}
 	
-	protected static void Run (float seconds) {
-		for(int i = 0; i < Mathf.RoundToInt(seconds / .02f); ++i) Engine.Frame(.02f);
+	/// <summary>Runs 50 frames a second, moving the car (if any) along its heading at speed m/s.</summary>
+	protected static void Run (float seconds, Transform car = null, float speed = 0) {
+		for(int i = 0; i < Mathf.RoundToInt(seconds / .02f); ++i) {
+			if(car) car.position += car.forward * (speed * .02f);
+			Engine.Frame(.02f);
+		}
 	}
 }
