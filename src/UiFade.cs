@@ -117,6 +117,7 @@ public class UiFade : MonoBehaviour {
 		} else {
 			guiTexture.color = to;
 		}
+		if(DestroyOnTarget) Destroy(gameObject);
 		
 		if(useOffset && OffsetOnce) {
 			useOffset = false;

@@ -122,6 +122,7 @@ public class UiShwubble : MonoBehaviour {
 		} else {
 			transform.transform.position = new Vector3(my.position.x, to, my.position.z);
 		}
+		if(DestroyOnTarget) Destroy(gameObject);
 		
 		if(useOffset && OffsetOnce) {
 			useOffset = false;

@@ -15,6 +15,17 @@ public abstract class SceneTest {
 		Screen.SetResolution(800, 480, false);
 	}
 	
+	/// <summary>Adds T to a new object while it is inactive, so its settings are in before Awake,
+	/// as a scene file's are.</summary>
+	protected static T Build<T> (System.Action<T> settings) where T : Component {
+		var go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		var component = go.AddComponent<T>();
+		settings(component);
+		go.SetActive(true);
+		return component;
+	}
+	
 	/// <summary>Runs 50 frames a second, moving the car (if any) along its heading at speed m/s.</summary>
 	protected static void Run (float seconds, Transform car = null, float speed = 0) {
 		for(int i = 0; i < Mathf.RoundToInt(seconds / .02f); ++i) {
