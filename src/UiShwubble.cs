@@ -40,10 +40,11 @@ public class UiShwubble : MonoBehaviour {
 		}
 
 		if(AnimateLocal) {
-			// Both ends are offset by the parent's world position; with no parent the offset is 0.
+			// Ends set in the inspector are offset by the parent's world position (a placed target
+			// already includes it); with no parent the offset is 0.
 			float addVal = AlongAxis == ShwubbleAxis.Horizontal ? (transform.transform.parent ? transform.transform.parent.position.x : 0) : (transform.transform.parent ? transform.transform.parent.position.y : 0);
 			StartPosition += addVal;
-			TargetPosition += addVal;
+			if(!ActualPositionIsTarget) TargetPosition += addVal;
 		}
 		
 		if(AlongAxis == ShwubbleAxis.Horizontal) {

@@ -80,6 +80,11 @@ public class AnimationTests : SceneTest {
 		slide.AlongAxis = UiShwubble.ShwubbleAxis.Vertical;
 		slide.ActualPositionIsTarget = false;
 		slide.AnimateLocal = true;
+		var placed = Slide("Placed", 0);
+		placed.transform.parent = parent;
+		placed.transform.position = new Vector3(0, .6f, 0);
+		placed.AlongAxis = UiShwubble.ShwubbleAxis.Vertical;
+		placed.AnimateLocal = true;
 		Run(.1f);
 		slide.shwubbleIn();
 		slide.shwubbleOut();
@@ -88,6 +93,7 @@ public class AnimationTests : SceneTest {
 		Run(1.2f);
 		Assert.Equal(.3f, slide.transform.position.y, 3);
 		Assert.False(slide.FinalPos);
+		Assert.Equal(.6f, placed.transform.position.y, 3);
 	}
 	
 	[Fact]
