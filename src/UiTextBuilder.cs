@@ -76,7 +76,8 @@ public class UiTextBuilder : MonoBehaviour {
 		
 		
 		element.font = res;
-		element.material = res.material;
+		if (res) element.material = res.material;
+		else Debug.LogError("[UiTextBuilder]: <" + name + "> Could not find the font at '" + path + "'.");
 		// Zero keeps the bitmap font's own size.
 		element.fontSize = IsDynamicFont ? Mathf.RoundToInt(size) : 0;
 		
