@@ -42,15 +42,15 @@ public class UiShwubble : MonoBehaviour {
 		if(AnimateLocal) {
 			// Ends set in the inspector are offset by the parent's world position (a placed target
 			// already includes it); with no parent the offset is 0.
-			float addVal = AlongAxis == ShwubbleAxis.Horizontal ? (transform.transform.parent ? transform.transform.parent.position.x : 0) : (transform.transform.parent ? transform.transform.parent.position.y : 0);
+			float addVal = AlongAxis == ShwubbleAxis.Horizontal ? (transform.parent ? transform.parent.position.x : 0) : (transform.parent ? transform.parent.position.y : 0);
 			StartPosition += addVal;
 			if(!ActualPositionIsTarget) TargetPosition += addVal;
 		}
 		
 		if(AlongAxis == ShwubbleAxis.Horizontal) {
-			transform.transform.position = new Vector3(StartPosition, my.position.y, my.position.z);
+			transform.position = new Vector3(StartPosition, my.position.y, my.position.z);
 		} else {
-			transform.transform.position = new Vector3(my.position.x, StartPosition, my.position.z);
+			transform.position = new Vector3(my.position.x, StartPosition, my.position.z);
 		}
 		
 		if(DestroyOnTarget || AutomaticStart) {
@@ -111,17 +111,17 @@ public class UiShwubble : MonoBehaviour {
 			if(AlongAxis == ShwubbleAxis.Horizontal) {
 				// Only the animated axis changes; the other coordinates are read back from the
 				// transform each frame.
-				transform.transform.position = new Vector3(Mathf.Lerp(from, to, lerp), my.position.y, my.position.z);
+				transform.position = new Vector3(Mathf.Lerp(from, to, lerp), my.position.y, my.position.z);
 			} else {
-				transform.transform.position = new Vector3(my.position.x, Mathf.Lerp(from, to, lerp), my.position.z);
+				transform.position = new Vector3(my.position.x, Mathf.Lerp(from, to, lerp), my.position.z);
 			}
 			yield return new WaitForEndOfFrame();
 		}
 		//set exact value
 		if(AlongAxis == ShwubbleAxis.Horizontal) {
-			transform.transform.position = new Vector3(to, my.position.y, my.position.z);
+			transform.position = new Vector3(to, my.position.y, my.position.z);
 		} else {
-			transform.transform.position = new Vector3(my.position.x, to, my.position.z);
+			transform.position = new Vector3(my.position.x, to, my.position.z);
 		}
 		if(DestroyOnTarget) Destroy(gameObject);
 		
