@@ -35,7 +35,7 @@ public class HudGuiPos : MonoBehaviour {
 		int w = (guiTexture.texture.width / 2) - guiTexture.texture.width;
 		int h = (guiTexture.texture.height / 2) - guiTexture.texture.height;
 		
-		transform.localPosition = new Vector3(0,0,(float)zSortOrder);
+		transform.localPosition = new Vector3(0,0,zSortOrder);
 				
 		if(HD) {
 			guiTexture.pixelInset = new Rect(	w + sW + position.hdMode.widthAdd,
@@ -55,13 +55,13 @@ public class HudGuiPos : MonoBehaviour {
 			}		
 			
 			// One z step in front of the texture so the caption draws above it.
-			Caption.transform.localPosition = new Vector3(0,0,(float)(zSortOrder + 1));
+			Caption.transform.localPosition = new Vector3(0,0,zSortOrder + 1);
 							
-			// Adding back w and h gives the texture's centre, with the caption moved down by
+			// Taking w and h back out gives the texture's centre, with the caption moved down by
 			// CaptionHeightFix.
-			Caption.guiText.pixelOffset = new Vector2(
-				guiTexture.pixelInset.x + (w * -1f),
-				guiTexture.pixelInset.y + (h * -1f) - CaptionHeightFix);
+			Caption.pixelOffset = new Vector2(
+				guiTexture.pixelInset.x - w,
+				guiTexture.pixelInset.y - h - CaptionHeightFix);
 		}
 	}
 }
