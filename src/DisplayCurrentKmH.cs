@@ -24,14 +24,14 @@ public class DisplayCurrentKmH : MonoBehaviour {
 		
 		guiText.text = "" + Mathf.Round(digitalSpeedVelo);
 		
-		var bc = new Color(1, 1, 1, .8f);
-		var tc = new Color(1, 0, 0.245f, .8f);
+		var baseColor = new Color(1, 1, 1, .8f);
+		var redlineColor = new Color(1, 0, 0.245f, .8f);
 		
-		var fHelper = drivetrain.maxRPM - drivetrain.minRPM;
-		var fHelper1 = drivetrain.rpm - fHelper;
+		var rpmRange = drivetrain.maxRPM - drivetrain.minRPM;
+		var rpmAboveRange = drivetrain.rpm - rpmRange;
 		
-		// Blends white toward red as rpm rises above maxRPM - (maxRPM - minRPM), i.e. above
+		// Blends white toward red as rpm rises from maxRPM - minRPM to maxRPM; the divisor equals
 		// minRPM.
-		guiText.material.color = Color.Lerp(bc, tc, fHelper1/(drivetrain.maxRPM - fHelper));
+		guiText.material.color = Color.Lerp(baseColor, redlineColor, rpmAboveRange/(drivetrain.maxRPM - rpmRange));
 	}
 }
