@@ -51,13 +51,13 @@ public class CameraController : MonoBehaviour {
 	
 	Quaternion rotation;
 	Drivetrain drivetrain;
-	int c;
+	int camIndex;
 	
 	void Start () {		
 		myTransform = transform;
 		myStaticTransform = transform;
 		
-		camera.fieldOfView = camSettings[c].baseCamFov;
+		camera.fieldOfView = camSettings[camIndex].baseCamFov;
 
 		drivetrain = PlayerCar.GetComponent<Drivetrain>();
 		
@@ -67,28 +67,27 @@ public class CameraController : MonoBehaviour {
 		if (PlayerPrefs.HasKey("StartAsJunkmode")) {
 			// A nonzero stored flag starts on entry 2, so camSettings needs at least three
 			// entries.
-			c = (PlayerPrefs.GetInt("StartAsJunkmode") != 0) ? 2 : 0;
+			camIndex = (PlayerPrefs.GetInt("StartAsJunkmode") != 0) ? 2 : 0;
 		}
 		
-		Debug.Log("CamMode:"+ (c+1) +"/"+ camSettings.Length);
+		Debug.Log("CamMode:"+ (camIndex+1) +"/"+ camSettings.Length);
 		
 	}
 	
 	void LateUpdate () {
 		if(Switchable) {
-			int fCount = Input.touchCount;
-			for(int i =0;i< fCount;++i) {
-				Touch fing = Input.GetTouch(i);
-				if(fing.phase == TouchPhase.Began && switchButton != null && switchButton.texture != null && switchButton.HitTest(fing.position)) {
-					c = (c + 1) % camSettings.Length;
-					// Unreachable for a positive length, since c starts at zero or above.
-					if(c < 0) c += camSettings.Length;
+			for(int i =0;i< Input.touchCount;++i) {
+				Touch touch = Input.GetTouch(i);
+				if(touch.phase == TouchPhase.Began && switchButton != null && switchButton.texture != null && switchButton.HitTest(touch.position)) {
+					camIndex = (camIndex + 1) % camSettings.Length;
+					// Unreachable for a positive length, since camIndex starts at zero or above.
+					if(camIndex < 0) camIndex += camSettings.Length;
 				}
 			}
 			if(Input.GetKeyUp(KeyCode.C)) {
-				c = (c + 1) % camSettings.Length;
-				if(c < 0) c += camSettings.Length;
-				Debug.Log("CamMode:"+ (c+1) +"/"+ camSettings.Length);
+				camIndex = (camIndex + 1) % camSettings.Length;
+				if(camIndex < 0) camIndex += camSettings.Length;
+				Debug.Log("CamMode:"+ (camIndex+1) +"/"+ camSettings.Length);
 			}
 		}
 		
@@ -98,28 +97,28 @@ public class CameraController : MonoBehaviour {
 		
 			// FOV is recomputed from the base each frame and reaches maxCamFov once camChangeSpeed
 			// × velo/2 covers the gap.
-			camera.fieldOfView = Mathf.MoveTowards(camSettings[c].baseCamFov, camSettings[c].maxCamFov, camSettings[c].camChangeSpeed * NormVelo);
+			camera.fieldOfView = Mathf.MoveTowards(camSettings[camIndex].baseCamFov, camSettings[camIndex].maxCamFov, camSettings[camIndex].camChangeSpeed * NormVelo);
 
-			wantedYawRotationAngle = camSettings[c].target.eulerAngles.y + camSettings[c].yawAngle;
+			wantedYawRotationAngle = camSettings[camIndex].target.eulerAngles.y + camSettings[camIndex].yawAngle;
 			currentYawRotationAngle = myTransform.eulerAngles.y;
 		
-			wantedHeight = camSettings[c].target.position.y + camSettings[c].height;
+			wantedHeight = camSettings[camIndex].target.position.y + camSettings[camIndex].height;
 			currentHeight = myTransform.position.y;
 		
 			// Frame-rate scaled damping; yaw follows the target's heading plus the yaw offset.
-			currentYawRotationAngle = Mathf.LerpAngle(currentYawRotationAngle, wantedYawRotationAngle, camSettings[c].rotationDamping * Time.deltaTime);
+			currentYawRotationAngle = Mathf.LerpAngle(currentYawRotationAngle, wantedYawRotationAngle, camSettings[camIndex].rotationDamping * Time.deltaTime);
 			
-			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, camSettings[c].heightDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, camSettings[camIndex].heightDamping * Time.deltaTime);
 			
 			var currentRotation = Quaternion.Euler(0, currentYawRotationAngle, 0);
 			
-			myTransform.position = camSettings[c].target.position;
+			myTransform.position = camSettings[camIndex].target.position;
 			// Placed distance behind along the damped yaw, then given the damped height.
-			myTransform.position -= currentRotation * Vector3.forward * camSettings[c].distance;
+			myTransform.position -= currentRotation * Vector3.forward * camSettings[camIndex].distance;
 			myTransform.position = new Vector3(myTransform.position.x, currentHeight, myTransform.position.z);
 
 			// pitchAngle shifts the look-at point vertically, in world units rather than degrees.
-			myTransform.LookAt(new Vector3(camSettings[c].target.position.x, camSettings[c].target.position.y + camSettings[c].height + camSettings[c].pitchAngle, camSettings[c].target.position.z));
+			myTransform.LookAt(new Vector3(camSettings[camIndex].target.position.x, camSettings[camIndex].target.position.y + camSettings[camIndex].height + camSettings[camIndex].pitchAngle, camSettings[camIndex].target.position.z));
 
 		}
 	}
