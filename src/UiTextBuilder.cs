@@ -26,30 +26,30 @@ public class UiTextBuilder : MonoBehaviour {
 	void Awake () {
 		element = guiText;
 
-		string sizePrefix;
+		string sizeSuffix;
 		if (!IsDynamicFont) {
 			switch (LevelProps.SizeMode()) {
 			case "ld":
-				sizePrefix = "_LD";
+				sizeSuffix = "_LD";
 				break;
 			case "md":
 				// Sizes the asset set lacks fall back to the nearest lower variant, e.g. "md" with
 				// LdHd loads "_LD".
-				sizePrefix = AdoptToSize == AdoptSizeMode.LdMdHd ? "_MD" : "_LD";
+				sizeSuffix = AdoptToSize == AdoptSizeMode.LdMdHd ? "_MD" : "_LD";
 				break;
 			case "hd":
-				sizePrefix = AdoptToSize == AdoptSizeMode.Ld ? "_LD" : "_HD";
+				sizeSuffix = AdoptToSize == AdoptSizeMode.Ld ? "_LD" : "_HD";
 				break;
 			default:
-				sizePrefix = "_LD";
+				sizeSuffix = "_LD";
 				break;
 			}
 		} else {
 			// Dynamic fonts have one asset and are scaled through fontSize instead.
-			sizePrefix = string.Empty;
+			sizeSuffix = string.Empty;
 		}
 		
-		var path = "UI/" + (SubPath.Length > 0 ? SubPath + "/" : string.Empty) + FontName + sizePrefix;
+		var path = "UI/" + (SubPath.Length > 0 ? SubPath + "/" : string.Empty) + FontName + sizeSuffix;
 		
 		var res = Resources.Load<Font>(path);
 		var size = 0f;

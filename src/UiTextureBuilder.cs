@@ -29,31 +29,31 @@ public class UiTextureBuilder : MonoBehaviour {
 	void Awake () {
 		my = guiTexture;
 		
-		string sizePrefix;
+		string sizeSuffix;
 		if (Capable != Capabilities.NoneCapable && Capable != Capabilities.RecalculateFromHd) {
 			switch (LevelProps.SizeMode()) {
 			case "ld":
-				sizePrefix = "_LD";
+				sizeSuffix = "_LD";
 				break;
 			case "md":
-				sizePrefix = Capable == Capabilities.LowMedHigh ? "_MD" : "_LD";
+				sizeSuffix = Capable == Capabilities.LowMedHigh ? "_MD" : "_LD";
 				break;
 			case "hd":
-				sizePrefix = Capable == Capabilities.Low ? "_LD" : "_HD";
+				sizeSuffix = Capable == Capabilities.Low ? "_LD" : "_HD";
 				break;
 			default:
-				sizePrefix = "_LD";
+				sizeSuffix = "_LD";
 				break;
 			}
 		} else {
-			sizePrefix = string.Empty;
+			sizeSuffix = string.Empty;
 		}
 		
 		var languagePostfix = LanguageCheck
 			? LevelProps.SysLang == "German" ? "_DE" : "_EN"
 			: string.Empty;
 		
-		var path = "UI/" + (SubPath.Length > 0 ? SubPath + "/" : string.Empty) + TexName + sizePrefix + languagePostfix;
+		var path = "UI/" + (SubPath.Length > 0 ? SubPath + "/" : string.Empty) + TexName + sizeSuffix + languagePostfix;
 		
 		my.texture = Resources.Load<Texture2D>(path);
 
